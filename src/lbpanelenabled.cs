@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class lbpanelenabled : MonoBehaviour
+{
+
+    //Faydalı
+    private void OnEnable() {
+        // Hides the banner each time this leaderboard panel becomes active.
+        ReklamScript.BannerGizle();
+    }
+}
