@@ -11,6 +11,8 @@ public class GridMngScore : MonoBehaviour {
     // Use this for initialization
     void Start () {
         score = PlayerPrefs.GetInt("scoreingame");
+        gold = PlayerPrefs.GetInt("gold");
+        maxscore = PlayerPrefs.GetInt("maxscore");
     }
 
     // Update is called once per frame
