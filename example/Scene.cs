@@ -325,10 +325,9 @@ namespace Example
         {
             var screen = new StringBuilder();
             bool game = gamecanvas.activeInHierarchy;
-            MenuManager m = menu;
             screen.AppendLine(game
-                ? "== game ==  score " + Text(m.scoretextgame) + "  gold " + Text(m.goldtextgame) + "  best " + Text(m.maxscoretextgame)
-                : "== menu ==  gold " + Text(m.goldtext) + "  best " + Text(m.maxscoretext));
+                ? "== game ==  score " + Text(menu.scoretextgame) + "  gold " + Text(menu.goldtextgame) + "  best " + Text(menu.maxscoretextgame)
+                : "== menu ==  gold " + Text(menu.goldtext) + "  best " + Text(menu.maxscoretext));
             screen.AppendLine("shown: " + string.Join(" ", shown.Where(go => go.activeInHierarchy).Select(go => go.name)));
             if (game)
             {

@@ -57,8 +57,7 @@ namespace UnityEngine
                     continue;
                 if (go.activeInHierarchy)
                     Activate(go, false);
-                go.transform.Attach(null);
-                roots.Remove(go);
+                go.transform.Detach();
                 MarkDestroyed(go);
             }
             destroyQueue.Clear();

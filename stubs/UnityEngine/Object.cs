@@ -192,12 +192,17 @@ namespace UnityEngine
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => eulerAngles += new Vector3(xAngle, yAngle, zAngle);
 
-        internal void Attach(Transform newParent)
+        internal void Detach()
         {
             if (parentValue is null)
                 Engine.roots.Remove(gameObject);
             else
                 parentValue.children.Remove(this);
+        }
+
+        internal void Attach(Transform newParent)
+        {
+            Detach();
             parentValue = newParent;
             if (newParent is null)
                 Engine.roots.Add(gameObject);
