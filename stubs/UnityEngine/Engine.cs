@@ -31,7 +31,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             frame++;
-            List<MonoBehaviour> scripts = All().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> scripts = Scripts();
             foreach (MonoBehaviour s in scripts.Where(s => Runs(s) && !s.started))
             {
                 s.started = true;
@@ -67,10 +67,12 @@ namespace UnityEngine
         /// OnApplicationPause.</summary>
         public static void SendToAll(string message, params object[] args)
         {
-            foreach (MonoBehaviour s in All().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour s in Scripts())
                 if (Runs(s))
                     Send(s, message, args);
         }
+
+        static List<MonoBehaviour> Scripts() => All().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 
         internal static IEnumerable<GameObject> All()
         {
