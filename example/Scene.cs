@@ -283,8 +283,8 @@ namespace Example
         static void Send<T>(GameObject target, Action<T> handler) where T : class
         {
             T component = target ? target.GetComponent<T>() : null;
-            if (component != null && (component as Behaviour).enabled && target.activeInHierarchy)
-                Engine.Run(() => handler(component));
+            if (component != null)
+                Press(target, component as Behaviour, () => handler(component));
         }
 
         PointerEventData Pointer() => new PointerEventData { position = pointercell ? pointercell.transform.position : spawnpoint.transform.position };
