@@ -1,5 +1,5 @@
-// Stand-in for the DOTween tween engine (DG.Tweening): nothing is animated; DOPlay prints that
-// the object's tween played.
+// Stand-in for the DOTween tween engine (DG.Tweening): nothing is animated; DOPlay records and
+// prints that the object's tween played.
 using System;
 using UnityEngine;
 
@@ -7,6 +7,13 @@ namespace DG.Tweening
 {
     public class DOTweenAnimation : MonoBehaviour
     {
-        public void DOPlay() => Console.WriteLine("tween: " + gameObject.name + " played");
+        /// <summary>How many times the tween has played.</summary>
+        public int played;
+
+        public void DOPlay()
+        {
+            played++;
+            Console.WriteLine("tween: " + gameObject.name + " played (" + played + ")");
+        }
     }
 }

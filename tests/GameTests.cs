@@ -19,6 +19,7 @@ public class BoardTests
         Assert.Equal("1", s.At(2, 3));
         Assert.Equal("none", s.Spawned());
         Assert.True(s.grid.movebackbutton.Shown());
+        Assert.All(Enumerable.Range(0, 2).Select(i => s.previewpanel.transform.GetChild(i).GetComponent<DG.Tweening.DOTweenAnimation>()), t => Assert.Equal(1, t.played));
         s.Run(1 / 60f);
         Assert.Equal("pair 3 2 angle 0", s.Spawned());
     }
