@@ -592,6 +592,7 @@ public class gridControl : MonoBehaviour
 		StoneScript.itemsDragged.Clear();
 		stonenumber = 2;
 		Highlight.stonenumber = 2;
+		StoneScript.angle = 0;
 		mystone = Instantiate(stone12, instantiatepoint.position, Quaternion.identity) as GameObject;
 		mystone.transform.GetChild(0).GetComponent<Image>().sprite = sprite1;
 		mystone.transform.GetChild(1).GetComponent<Image>().sprite = sprite2;

@@ -140,7 +140,9 @@ public class BoardTests
         s.Do("undo");
         Assert.Equal(("single 2", "."), (s.Spawned(), s.At(1, 1)));
         s.Next(1, 3);
+        s.Preview(2, 1);
         s.Drop(3, 3);
+        s.Do("rotate", 0f);
         s.Do("undo");
         Assert.Equal(("pair 1 3 angle 0", ". ."), (s.Spawned(), s.At(3, 3) + " " + s.At(3, 4)));
         Assert.False(s.grid.movebackbutton.Shown());
