@@ -320,6 +320,9 @@ namespace Example
         /// <summary>The colour of a sprite, 1 to 3, by its place in its skin (0 is the empty cell).</summary>
         public int Colour(Sprite sprite) => sprites.Select(skin => Array.IndexOf(skin, sprite)).Max();
 
+        /// <summary>The skin, 0 to 5, that a sprite belongs to.</summary>
+        int Skin(Sprite sprite) => Array.FindIndex(sprites, skin => skin.Contains(sprite));
+
         /// <summary>What the screen shows, read from the objects.</summary>
         public string Screen()
         {
@@ -329,6 +332,8 @@ namespace Example
                 ? "== game ==  score " + Text(menu.scoretextgame) + "  gold " + Text(menu.goldtextgame) + "  best " + Text(menu.maxscoretextgame)
                 : "== menu ==  gold " + Text(menu.goldtext) + "  best " + Text(menu.maxscoretext));
             screen.AppendLine("shown: " + string.Join(" ", shown.Where(go => go.activeInHierarchy).Select(go => go.name)));
+            if (!game)
+                screen.AppendLine("music: volume " + menu.musicloopobject.GetComponent<AudioSource>().volume);
             if (game)
             {
                 for (int row = 0; row < 6; row++)
@@ -337,8 +342,11 @@ namespace Example
                 screen.AppendLine("piece: " + (!piece ? "none" : piece.transform.childCount == 2
                     ? "pair " + Colour(piece.transform.GetChild(0)) + " " + Colour(piece.transform.GetChild(1)) + " angle " + StoneScript.angle
                     : "single " + Colour(piece.transform)));
-                screen.AppendLine("next: " + string.Join(" ", Enumerable.Range(0, 2).Select(i => previewpanel.transform.GetChild(i))
-                    .Where(t => t.gameObject.activeSelf).Select(t => Colour(t.GetComponent<Image>().sprite))));
+                var next = Enumerable.Range(0, 2).Select(i => previewpanel.transform.GetChild(i)).Where(t => t.gameObject.activeSelf).ToList();
+                screen.AppendLine("next: " + string.Join(" ", next.Select(t => Colour(t.GetComponent<Image>().sprite))));
+                var drawn = grid.blocks.Select(cell => cell.transform).Concat(grid.blocks.Where(cell => cell.transform.childCount > 0).Select(cell => cell.transform.GetChild(0)))
+                    .Concat(!piece ? new Transform[0] : piece.transform.childCount == 2 ? new[] { piece.transform.GetChild(0), piece.transform.GetChild(1) } : new[] { piece.transform });
+                screen.AppendLine("skin: " + string.Join(" ", drawn.Concat(next).Select(t => Skin(t.GetComponent<Image>().sprite)).Distinct().OrderBy(n => n)));
             }
             if (custompanel.activeInHierarchy)
                 foreach (customizescript skin in skins)
