@@ -332,22 +332,22 @@ namespace Example
                 ? "== game ==  score " + Text(menu.scoretextgame) + "  gold " + Text(menu.goldtextgame) + "  best " + Text(menu.maxscoretextgame)
                 : "== menu ==  gold " + Text(menu.goldtext) + "  best " + Text(menu.maxscoretext));
             screen.AppendLine("shown: " + string.Join(" ", shown.Where(go => go.activeInHierarchy).Select(go => go.name)));
-            if (!game)
-                screen.AppendLine("music: volume " + menu.musicloopobject.GetComponent<AudioSource>().volume);
             if (game)
             {
                 for (int row = 0; row < 6; row++)
                     screen.AppendLine(string.Concat(Enumerable.Range(0, 6).Select(column => Cell(grid.blocks[row * 6 + column]))));
                 GameObject piece = Piece();
-                screen.AppendLine("piece: " + (!piece ? "none" : piece.transform.childCount == 2
-                    ? "pair " + Colour(piece.transform.GetChild(0)) + " " + Colour(piece.transform.GetChild(1)) + " angle " + StoneScript.angle
-                    : "single " + Colour(piece.transform)));
+                Transform[] stones = !piece ? new Transform[0] : piece.transform.childCount == 2 ? new[] { piece.transform.GetChild(0), piece.transform.GetChild(1) } : new[] { piece.transform };
+                screen.AppendLine("piece: " + (stones.Length == 0 ? "none" : stones.Length == 2
+                    ? "pair " + Colour(stones[0]) + " " + Colour(stones[1]) + " angle " + StoneScript.angle
+                    : "single " + Colour(stones[0])));
                 var next = Enumerable.Range(0, 2).Select(i => previewpanel.transform.GetChild(i)).Where(t => t.gameObject.activeSelf).ToList();
                 screen.AppendLine("next: " + string.Join(" ", next.Select(t => Colour(t.GetComponent<Image>().sprite))));
-                var drawn = grid.blocks.Select(cell => cell.transform).Concat(grid.blocks.Where(cell => cell.transform.childCount > 0).Select(cell => cell.transform.GetChild(0)))
-                    .Concat(!piece ? new Transform[0] : piece.transform.childCount == 2 ? new[] { piece.transform.GetChild(0), piece.transform.GetChild(1) } : new[] { piece.transform });
-                screen.AppendLine("skin: " + string.Join(" ", drawn.Concat(next).Select(t => Skin(t.GetComponent<Image>().sprite)).Distinct().OrderBy(n => n)));
+                var drawn = grid.blocks.Select(cell => cell.transform).Concat(grid.blocks.Where(cell => cell.transform.childCount > 0).Select(cell => cell.transform.GetChild(0)));
+                screen.AppendLine("skin: " + string.Join(" ", drawn.Concat(stones).Concat(next).Select(t => Skin(t.GetComponent<Image>().sprite)).Distinct().OrderBy(n => n)));
             }
+            else
+                screen.AppendLine("music: volume " + menu.musicloopobject.GetComponent<AudioSource>().volume);
             if (custompanel.activeInHierarchy)
                 foreach (customizescript skin in skins)
                     screen.AppendLine("skin " + skin.stoneindex + ": " + string.Join(" | ", Enumerable.Range(1, 2).Select(i => skin.transform.GetChild(i))
