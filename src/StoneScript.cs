@@ -19,8 +19,7 @@ public class StoneScript : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
         dragging = true;
         Highlight.angle = angle;
         itemsDragged.Clear();
-        // A pair is dropped through itemsDragged and a single stone through itemBeginDragged, never
-        // both, or drophandler would run its single-stone path on the emptied holder.
+        // A pair is dropped through itemsDragged and a single stone through itemBeginDragged.
         if (transform.childCount == 2) {
             itemsDragged.Add(transform.GetChild(0).gameObject);
             itemsDragged.Add(transform.GetChild(1).gameObject);

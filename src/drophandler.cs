@@ -75,11 +75,6 @@ public class drophandler : MonoBehaviour,IDropHandler
             if (StoneScript.itemsDragged.Count > 0 && StoneScript.itemsDragged[0].transform.parent.gameObject.tag != "block" && StoneScript.itemsDragged[1].transform.parent.gameObject.tag != "block")
             {
 
-                // Holds only the stones of the latest drop, replacing the previous one.
-                movebacktemp.Clear();
-                movebacktemp.Add(StoneScript.itemsDragged[0].gameObject);
-                movebacktemp.Add(StoneScript.itemsDragged[1].gameObject);
-
                 // The pair path runs only when the spawn holder has exactly two stones.
                 if (gridControl.instantiatepoint.transform.GetChild(0).transform.childCount == 2)
                 {
@@ -88,7 +83,6 @@ public class drophandler : MonoBehaviour,IDropHandler
                     // This shares the same list object, so the Clear below empties both; the
                     // stones must be reparented before it.
                     itemsDraggedtemp = StoneScript.itemsDragged;
-                    GridMngScore.firstnormal += 2;
 
                     // && binds before ||, so this is angle 0 or 360 with a free column to the
                     // right.
@@ -96,7 +90,10 @@ public class drophandler : MonoBehaviour,IDropHandler
                     {
                         if (gridControl.gridTransforms[firstindex, secondindex + 1].childCount == 0)
                         {
+                            // Counted and kept for undo only once placed, replacing the previous drop.
                             Camera.main.GetComponent<soundmanager>().dropsound();
+                            GridMngScore.firstnormal += 2;
+                            movebacktemp = new List<GameObject>(itemsDraggedtemp);
                             itemsDraggedtemp[0].transform.SetParent(this.transform);
                             itemsDraggedtemp[1].transform.SetParent(gridControl.gridTransforms[firstindex, secondindex + 1]);
                             itemsDraggedtemp[0].GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
@@ -122,6 +119,8 @@ public class drophandler : MonoBehaviour,IDropHandler
                         if (gridControl.gridTransforms[firstindex - 1, secondindex].childCount == 0)
                         {
                             Camera.main.GetComponent<soundmanager>().dropsound();
+                            GridMngScore.firstnormal += 2;
+                            movebacktemp = new List<GameObject>(itemsDraggedtemp);
                             itemsDraggedtemp[0].transform.SetParent(this.transform);
                             itemsDraggedtemp[1].transform.SetParent(gridControl.gridTransforms[firstindex - 1, secondindex]);
                             itemsDraggedtemp[0].GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
@@ -141,6 +140,8 @@ public class drophandler : MonoBehaviour,IDropHandler
                         if (gridControl.gridTransforms[firstindex, secondindex - 1].childCount == 0)
                         {
                             Camera.main.GetComponent<soundmanager>().dropsound();
+                            GridMngScore.firstnormal += 2;
+                            movebacktemp = new List<GameObject>(itemsDraggedtemp);
                             itemsDraggedtemp[0].transform.SetParent(this.transform);
                             itemsDraggedtemp[1].transform.SetParent(gridControl.gridTransforms[firstindex, secondindex - 1]);
                             itemsDraggedtemp[0].GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
@@ -158,6 +159,8 @@ public class drophandler : MonoBehaviour,IDropHandler
                     else if (StoneScript.angle == 270 && firstindex != 5 && gridControl.gridTransforms[firstindex + 1, secondindex].childCount == 0)
                     {
                         Camera.main.GetComponent<soundmanager>().dropsound();
+                        GridMngScore.firstnormal += 2;
+                        movebacktemp = new List<GameObject>(itemsDraggedtemp);
                         itemsDraggedtemp[0].transform.SetParent(this.transform);
                         itemsDraggedtemp[1].transform.SetParent(gridControl.gridTransforms[firstindex + 1, secondindex]);
                         itemsDraggedtemp[0].GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
@@ -171,7 +174,7 @@ public class drophandler : MonoBehaviour,IDropHandler
 
                 }
             }
-            if (StoneScript.itemBeginDragged != null)
+            else if (StoneScript.itemBeginDragged != null)
             {
 
                 // A single stone is one without exactly two children, not taken from a block cell

@@ -1052,8 +1052,8 @@ public class gridControl : MonoBehaviour
 		}
 		silineceklistesi.Clear();
 		
-		// The counters are static and shared across calls, so they must return to zero before the
-		// next placement or runs would add up across moves.
+		// The counters and run lists are static and shared across calls, so they must be emptied
+		// before the next placement, even in the same frame, or runs would add up across moves.
 		ust = 0;
 		alt = 0;
 		sag = 0;
@@ -1062,6 +1062,10 @@ public class gridControl : MonoBehaviour
 		alt2 = 0;
 		sag2 = 0;
 		sol2 = 0;
+		yatay.Clear();
+		dikey.Clear();
+		yatay2.Clear();
+		dikey2.Clear();
 	}
 
 

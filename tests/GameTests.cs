@@ -143,6 +143,7 @@ public class BoardTests
         s.Preview(2, 1);
         s.Drop(3, 3);
         s.Do("rotate", 0f);
+        s.Drop(0, 5);
         s.Do("undo");
         Assert.Equal(("pair 1 3 angle 0", ". ."), (s.Spawned(), s.At(3, 3) + " " + s.At(3, 4)));
         Assert.False(s.grid.movebackbutton.Shown());
@@ -160,6 +161,22 @@ public class BoardTests
         s.Drop(5, 1);
         Assert.Equal(4, PlayerPrefs.GetInt("starsayisi"));
         Assert.Equal(4, s.grid.FindStarValue());
+    }
+
+    [Fact]
+    public void StarsLaidInOneRefillClearOnlyTheirOwnRuns()
+    {
+        Scene s = Game.Launch();
+        s.Clear();
+        // A full board: the refill lays a 1 at (5,4) under a 1, then a 3 at (5,5) under three 3s.
+        for (int i = 0; i < 31; i++)
+            s.Put(i / 6, i % 6, i == 3 * 6 + 5 || (i / 6 + i % 6) % 2 == 1 ? 3 : 1);
+        s.Put(5, 2, 2);
+        s.Put(5, 3, 2);
+        s.Put(5, 4, 2);
+        s.Next(2);
+        s.Drop(5, 1);
+        Assert.Equal("1 1* . . . .", string.Join(" ", s.At(4, 4), s.At(5, 4), s.At(2, 5), s.At(3, 5), s.At(4, 5), s.At(5, 5)));
     }
 
     [Fact]
