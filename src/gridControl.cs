@@ -328,7 +328,7 @@ public class gridControl : MonoBehaviour
 			}
 			if (i == fullslotsprefs[i]) {
 
-                mystone = Instantiate(stone11, blocks[i].transform.position, Quaternion.identity) as GameObject;
+                mystone = Instantiate(stone11, blocks[i].transform.position, Quaternion.identity);
 				if(colorarrayprefs[i]==1) {
 					if(chosenspriteindex == 0) {
 						mystone.GetComponent<Image>().sprite = redstone;
@@ -376,7 +376,7 @@ public class gridControl : MonoBehaviour
 				mystone.GetComponent<RectTransform>().anchoredPosition = new Vector3(0f, 0f, 0f);
 				mystone.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
 			}else if (i == stararrayprefs[i]) {
-                mystar = Instantiate(starstone, blocks[i].transform.position, Quaternion.identity) as GameObject;
+                mystar = Instantiate(starstone, blocks[i].transform.position, Quaternion.identity);
 				mystar.transform.SetParent(blocks[i].transform);
 				mystar.GetComponent<RectTransform>().anchoredPosition = new Vector3(0f, 0f, 0f);
 				mystar.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
@@ -491,7 +491,7 @@ public class gridControl : MonoBehaviour
 		} else {
 			var seciclenyildizlar = getemptyindexes(starval);
 			foreach(int i in seciclenyildizlar) {
-				mystar = Instantiate(starstone, blocks[emptyslots[i]].transform.position, Quaternion.identity) as GameObject;
+				mystar = Instantiate(starstone, blocks[emptyslots[i]].transform.position, Quaternion.identity);
 				mystar.transform.SetParent(blocks[emptyslots[i]].transform);
 				mystar.GetComponent<RectTransform>().anchoredPosition = new Vector3(0f, 0f, 0f);
 				mystar.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
@@ -554,7 +554,7 @@ public class gridControl : MonoBehaviour
 		StoneScript.itemBeginDragged = null;
 		stonenumber = 1;
 		Highlight.stonenumber = 1;
-		mystone = Instantiate(stone11, instantiatepoint.position, Quaternion.identity) as GameObject;
+		mystone = Instantiate(stone11, instantiatepoint.position, Quaternion.identity);
 		if (random)
 			mystone.GetComponent<Image>().sprite = RandomColorPicker();
 		else
@@ -593,7 +593,7 @@ public class gridControl : MonoBehaviour
 		stonenumber = 2;
 		Highlight.stonenumber = 2;
 		StoneScript.angle = 0;
-		mystone = Instantiate(stone12, instantiatepoint.position, Quaternion.identity) as GameObject;
+		mystone = Instantiate(stone12, instantiatepoint.position, Quaternion.identity);
 		mystone.transform.GetChild(0).GetComponent<Image>().sprite = sprite1;
 		mystone.transform.GetChild(1).GetComponent<Image>().sprite = sprite2;
 		mystone.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
@@ -635,7 +635,7 @@ public class gridControl : MonoBehaviour
 			if (rn <= 2) {
 				stonenumber = 1;
 				Highlight.stonenumber = 1;
-				mystone = Instantiate(stone11, instantiatepoint.position, Quaternion.identity) as GameObject;
+				mystone = Instantiate(stone11, instantiatepoint.position, Quaternion.identity);
 				mystone.GetComponent<Image>().sprite = RandomColorPicker();
 				int rotationrandom = Random.Range(0, 3);
 				
@@ -650,7 +650,7 @@ public class gridControl : MonoBehaviour
 				stonenumber = 2;
 				Highlight.stonenumber = 2;
 				StoneScript.angle = 0;
-				mystone = Instantiate(stone12, instantiatepoint.position, Quaternion.identity) as GameObject;
+				mystone = Instantiate(stone12, instantiatepoint.position, Quaternion.identity);
 				mystone.transform.GetChild(0).gameObject.GetComponent<Image>().sprite = RandomColorPicker();
 				mystone.transform.GetChild(1).gameObject.GetComponent<Image>().sprite = RandomColorPicker();
 				mystone.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
@@ -675,7 +675,7 @@ public class gridControl : MonoBehaviour
 			if (!previewpanel.transform.GetChild(1).gameObject.activeSelf) {
 				stonenumber = 1;
 				Highlight.stonenumber = 1;
-				mystone = Instantiate(stone11, instantiatepoint.position, Quaternion.identity) as GameObject;
+				mystone = Instantiate(stone11, instantiatepoint.position, Quaternion.identity);
 				mystone.GetComponent<Image>().sprite = previewpanel.transform.GetChild(0).gameObject.GetComponent<Image>().sprite;
 				mystone.transform.SetParent(instantiatepoint);
 				mystone.GetComponent<RectTransform>().anchoredPosition = new Vector3(0f, 0f, 0f);
@@ -687,7 +687,7 @@ public class gridControl : MonoBehaviour
 				stonenumber = 2;
 				Highlight.stonenumber = 2;
 				StoneScript.angle = 0;
-				mystone = Instantiate(stone12, instantiatepoint.position, Quaternion.identity) as GameObject;
+				mystone = Instantiate(stone12, instantiatepoint.position, Quaternion.identity);
 				mystone.transform.GetChild(0).gameObject.GetComponent<Image>().sprite = previewpanel.transform.GetChild(0).gameObject.GetComponent<Image>().sprite;
 				mystone.transform.GetChild(1).gameObject.GetComponent<Image>().sprite = previewpanel.transform.GetChild(1).gameObject.GetComponent<Image>().sprite;
 				mystone.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
@@ -718,7 +718,7 @@ public class gridControl : MonoBehaviour
 	void StartThreeStar() {
 		for(int i = 0; i < 3; i++) {
 			int rad = RandomNumberGenerator();
-			mystar = Instantiate(starstone, blocks[rad].transform.position, Quaternion.identity) as GameObject;
+			mystar = Instantiate(starstone, blocks[rad].transform.position, Quaternion.identity);
 			mystar.transform.SetParent(blocks[rad].transform);
 			mystar.GetComponent<Image>().sprite = RandomColorPicker();
 		}
