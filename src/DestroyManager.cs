@@ -20,10 +20,9 @@ public class DestroyManager : MonoBehaviour
     {
         if (destroy)
         {
-            RectTransform destroyrect = gameObject.GetComponent<RectTransform>();
             // Shrinks by 0.05 per frame; from scale 1 it falls under 0.2 after about 16 to 17
             // frames.
-            destroyrect.localScale -= new Vector3(0.05f, 0.05f, 0.05f);
+            gameObject.GetComponent<RectTransform>().localScale -= new Vector3(0.05f, 0.05f, 0.05f);
         }
         // Checked every frame, so any object scaled below 0.2 on all axes is destroyed.
         if (gameObject.GetComponent<RectTransform>().localScale.x<0.2f)

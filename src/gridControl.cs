@@ -1007,7 +1007,6 @@ public class gridControl : MonoBehaviour
 		// matching stones to the left and one to the right, 2 + 1 + 1 = 4 clears.
 		if(sag + sol + 1 >= 4) {
 			GameManager.gamemanager.MoveBackButtonDisable();
-			int yatayv = FindStarNumber(yatay);
 			Camera.main.GetComponent<soundmanager>().destroystonesound();
 			foreach(GameObject obj2 in yatay) {
 				if(silineceklistesi.Contains(obj2))
@@ -1017,7 +1016,6 @@ public class gridControl : MonoBehaviour
 		}
 		if(sol2 + sag2 + 1 >= 4) {
 			GameManager.gamemanager.MoveBackButtonDisable();
-			int yatayv = FindStarNumber(yatay2);
 			Camera.main.GetComponent<soundmanager>().destroystonesound();
 			foreach(GameObject obj2 in yatay2) {
 				if(silineceklistesi.Contains(obj2))
@@ -1027,7 +1025,6 @@ public class gridControl : MonoBehaviour
 		}
 		if(ust + alt + 1 >= 4) {
 			GameManager.gamemanager.MoveBackButtonDisable();
-			int dikeyv = FindStarNumber(dikey);
 			Camera.main.GetComponent<soundmanager>().destroystonesound();
 			foreach(GameObject obj in dikey) {
 				if(silineceklistesi.Contains(obj))
@@ -1038,7 +1035,6 @@ public class gridControl : MonoBehaviour
 		if(ust2 + alt2 + 1 >= 4) {
 			GameManager.gamemanager.MoveBackButtonDisable();
 			Camera.main.GetComponent<soundmanager>().destroystonesound();
-			int dikeyv = FindStarNumber(dikey2);
 			foreach(GameObject obj in dikey2) {
 				if(silineceklistesi.Contains(obj))
 					continue;

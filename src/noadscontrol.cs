@@ -20,8 +20,7 @@ public class noadscontrol : MonoBehaviour
         {
             gameObject.transform.GetChild(2).gameObject.GetComponent<Text>().text = "Purchased";
             // With its triggers cleared, the button no longer reacts to taps.
-            EventTrigger eventTrigger = gameObject.transform.GetComponent<EventTrigger>();
-            eventTrigger.triggers.Clear();
+            gameObject.transform.GetComponent<EventTrigger>().triggers.Clear();
         }
     }
     void Update()
