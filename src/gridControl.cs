@@ -131,13 +131,13 @@ public class gridControl : MonoBehaviour
 		isendgame = PlayerPrefsX.GetBool("isendgame");
 
 
-		for(int i = 0; i < 36; i++) {
+		for(int i = 0; i < blocks.Length; i++) {
 			fullslots[i] = -1;
 			colorarray[i] = -1;
 			stararray[i] = -1;
 			starcolorarray[i] = -1;
 		}
-		for(int i = 0; i < 2; i++) {
+		for(int i = 0; i < inscolor.Length; i++) {
 			inscolor[i] = -1;
 			inscolorpref[i] = -1;
 		}
@@ -238,7 +238,7 @@ public class gridControl : MonoBehaviour
 		IndicatorChangeStonePanel.SetActive(false);
 		shineeffect.SetActive(false);
 		starvalue = 3;
-		PlayerPrefs.SetInt("starsayisi", 3);
+		PlayerPrefs.SetInt("starsayisi", starvalue);
 		endgamepanel = false;
 		foreach (GameObject boxy in blocks) {
 			if (boxy.transform.childCount == 0) {
@@ -322,7 +322,7 @@ public class gridControl : MonoBehaviour
 			// stars and stops restoring.
 			if(fullslotsprefs.Length == 0 || stararrayprefs.Length == 0) {
                 starvalue = 3;
-                PlayerPrefs.SetInt("starsayisi", 3);
+                PlayerPrefs.SetInt("starsayisi", starvalue);
                 AddStarsToGrid(starvalue);
 				break;
 			}
@@ -532,9 +532,9 @@ public class gridControl : MonoBehaviour
 	/// Draws a block index from 0 to 35 that has not been drawn before and records it.
 	/// </summary>
 	int RandomNumberGenerator() {
-		rnd = Random.Range(0, 36);
+		rnd = Random.Range(0, blocks.Length);
 		while(indexlist.Contains(rnd)) {
-			rnd = Random.Range(0, 36);
+			rnd = Random.Range(0, blocks.Length);
 		}
 		indexlist.Add(rnd);
 		return rnd;
@@ -1240,8 +1240,8 @@ public class gridControl : MonoBehaviour
 	/// </summary>
 	public int FindStarValue() {
 		int value = 0;
-		for(int i = 0; i < 6; i++) {
-			for(int j = 0; j < 6; j++) {
+		for(int i = 0; i < rowIndex; i++) {
+			for(int j = 0; j < ColumnIndex; j++) {
 				if(gridTransforms[i, j].childCount == 0)
 					continue;
 				if(gridTransforms[i, j].GetChild(0).gameObject.transform.childCount > 0) {
